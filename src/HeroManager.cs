@@ -758,7 +758,7 @@ public class HeroManager : MonoBehaviour {
 			
 			this.PlayerList_01.Remove (this.gameObject);
 			
-			if (demonsManager.herosList.Count == 0) {
+			if (PlayerList_01.Count == 0) {
 				demonsManager.bossHP -= gongJiLi;
 				this.gameManager.AddEXP(gongJiLi);
 
@@ -782,7 +782,7 @@ public class HeroManager : MonoBehaviour {
 
 				demonsManager.HeroHitBoss ();
 			} else {
-				demonsManager.herosList [Random.Range (0, demonsManager.herosList.Count - 1)].GetComponent<HeroManager> ().BossHitHero (gongJiLi / 2);
+				PlayerList_01 [Random.Range (0, PlayerList_01.Count)].GetComponent<HeroManager> ().BossHitHero (gongJiLi / 2);
 			}
 		} else {
 			demonsManager.bossHP -= gongJiLi;
@@ -910,11 +910,11 @@ public class HeroManager : MonoBehaviour {
 			
 			this.PlayerList_03.Remove (this.gameObject);
 			
-			if (demonsManager.herosList.Count == 0) {
+			if (PlayerList_03.Count == 0) {
 				GongJianHit();
 				Invoke("GongJianHit",0.2f);
 			} else {
-				demonsManager.herosList [Random.Range (0, demonsManager.herosList.Count - 1)].GetComponent<HeroManager> ().BossHitHero (heroDamage * fuZhuangJiaCheng/2);
+				PlayerList_03 [Random.Range (0, PlayerList_03.Count)].GetComponent<HeroManager> ().BossHitHero (heroDamage * fuZhuangJiaCheng/2);
 			}
 		} else {
 			GongJianHit();
@@ -973,7 +973,7 @@ public class HeroManager : MonoBehaviour {
 			
 			this.PlayerList_04.Remove (this.gameObject);
 			
-			if (demonsManager.herosList.Count == 0) {
+			if (PlayerList_04.Count == 0) {
 				demonsManager.bossHP -= gongJiLi;
 				this.gameManager.AddEXP(gongJiLi);
 				
@@ -997,7 +997,7 @@ public class HeroManager : MonoBehaviour {
 				
 				demonsManager.HeroHitBoss ();
 			} else {
-				demonsManager.herosList [Random.Range (0, demonsManager.herosList.Count - 1)].GetComponent<HeroManager> ().BossHitHero (gongJiLi/3);
+				PlayerList_04 [Random.Range (0, PlayerList_04.Count)].GetComponent<HeroManager> ().BossHitHero (gongJiLi/3);
 			}
 		} else {
 			demonsManager.bossHP -= gongJiLi;
@@ -1042,7 +1042,7 @@ public class HeroManager : MonoBehaviour {
 			
 			this.PlayerList_05.Remove (this.gameObject);
 			
-			if (demonsManager.herosList.Count == 0) {
+			if (PlayerList_05.Count == 0) {
 
 				int a = Random.Range(0,demonsManager.herosList.Count);
 				demonsManager.herosList[a].GetComponent<HeroManager>().AddShengDun();
@@ -1071,7 +1071,7 @@ public class HeroManager : MonoBehaviour {
 				demonsManager.HeroHitBoss ();
 			} else {
 				demonsManager.AddShengDun();
-				demonsManager.herosList [Random.Range (0, demonsManager.herosList.Count - 1)].GetComponent<HeroManager> ().BossHitHero (gongJiLi/4);
+				PlayerList_05 [Random.Range (0, PlayerList_05.Count)].GetComponent<HeroManager> ().BossHitHero (gongJiLi/4);
 			}
 		} else {
 			int a = Random.Range(0,demonsManager.herosList.Count);
@@ -1117,7 +1117,7 @@ public class HeroManager : MonoBehaviour {
 			
 			this.PlayerList_06.Remove (this.gameObject);
 			
-			if (demonsManager.herosList.Count == 0) {
+			if (PlayerList_06.Count == 0) {
 				demonsManager.bossHP -= gongJiLi;
 				this.gameManager.AddEXP(gongJiLi);
 				
@@ -1141,7 +1141,7 @@ public class HeroManager : MonoBehaviour {
 				
 				demonsManager.HeroHitBoss ();
 			} else {
-				demonsManager.herosList [Random.Range (0, demonsManager.herosList.Count - 1)].GetComponent<HeroManager> ().BossHitHero (gongJiLi/5);
+				PlayerList_06 [Random.Range (0, PlayerList_06.Count)].GetComponent<HeroManager> ().BossHitHero (gongJiLi/5);
 			}
 		} else {
 			demonsManager.bossHP -= gongJiLi;
