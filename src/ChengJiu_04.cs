@@ -131,7 +131,7 @@ public class ChengJiu_04 : MonoBehaviour {
                 break;
             default:
                 touXiangImage.sprite = touXiangSprite[2];
-                nameText.text = "任务达人";
+                nameText.text = "【当红勇者】";
                 neiRongText.text = "通过"+zongMuBiao03+"个BOSS";
                 xingXingImage01.sprite = xingXingSprite[1];
                 xingXingImage02.sprite = xingXingSprite[1];

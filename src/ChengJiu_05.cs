@@ -518,7 +518,7 @@ public class ChengJiu_05 : MonoBehaviour
 
     {
 
-        if (level <= 3 && dangQian >= zongMuBiao && gameManager.Level >= heroID)
+        if (level <= 3 && dangQian >= zongMuBiao && heroLevel > 0)
 
         {
 
