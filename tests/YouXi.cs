@@ -17,7 +17,9 @@ static class YouXi {
 		Scenes.Register();
 	}
 
+	// Random is seeded, so each test draws the same boss attacks and dice every run.
 	public static void KaiShi(string scene = "Level_01") {
+		UnityEngine.Random.InitState(1);
 		Host.LoadScene(scene);
 		Host.Frame(Step);
 	}
