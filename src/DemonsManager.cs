@@ -131,7 +131,10 @@ public class DemonsManager : MonoBehaviour {
 		FuJi = Instantiate (TapText_GO) as GameObject;
 		FuJi.GetComponent<Damage_Text> ().demage = damage;
 		FuJi.transform.SetParent (GameObject.Find ("TX_Text").transform, false);
-		FuJi.GetComponent<RectTransform> ().localPosition = Input.mousePosition;
+		Vector2 localPoint;
+		Canvas canvas = GameObject.Find ("Canvas").GetComponent<Canvas> ();
+		RectTransformUtility.ScreenPointToLocalPointInRectangle (canvas.transform as RectTransform, Input.mousePosition, canvas.worldCamera, out localPoint);
+		FuJi.GetComponent<RectTransform> ().localPosition = localPoint;
 
 		HeroHitBoss ();
 	}

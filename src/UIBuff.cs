@@ -59,7 +59,7 @@ public class UIBuff : MonoBehaviour {
 			GameManager.instance.TapDamageBeiShu = 2;
 			break;
 		case 2:
-			gameObjectList = demonsManager.herosList;
+			gameObjectList = new List<GameObject>(demonsManager.herosList);
 			for(int i = 0;i < gameObjectList.Count;i++){
 				gameObjectList[i].GetComponent<HeroManager>().DamageCDBeiShu = 0.5f;
 			}

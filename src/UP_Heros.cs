@@ -22,7 +22,7 @@ public class UP_Heros : MonoBehaviour {
 	private int level;
 	private long cost;
 
-	void Start () {
+	void OnEnable () {
 		Init ();
 	}
 
@@ -73,7 +73,7 @@ public class UP_Heros : MonoBehaviour {
 	public void OnClick () {
 		Init ();
 		if (level == 0 && GameManager.instance.Level < heroID) {
-			GameGUI.instance.SetTiShi_01 ("通过第" + heroID + "关后解锁", 0);
+			GameGUI.instance.SetTiShi_01 ("第" + heroID + "关解锁", 0);
 			return;
 		}
 		if (GameManager.instance.EXP < cost) {

@@ -8,12 +8,17 @@ public class BossTests {
 		PlayerPrefs.SetInt("Hero01Level_Key", 1);
 		PlayerPrefs.SetInt("TapLevel_Key", 3);
 		YouXi.KaiShi();
-		YouXi.Click("Demons_Image");
+		Vector3 c = GameObject.Find("Demons_Image").transform.position;
+		Assert.True(Host.Click(GameObject.Find("Demons_Image"), new Vector2(c.x + 100, c.y - 50)));
+		Host.Frame(YouXi.Step);
 		Assert.Equal(2997, YouXi.Boss.bossHP);
 		Assert.Equal("2997/3000", YouXi.Text("Demons/XueTiao/HP_Text"));
 		Assert.Equal(3, YouXi.GM.EXP);
 		Assert.Equal(1, YouXi.GM.TapCiShu);
 		Assert.Equal("3", YouXi.Text("TX_Text/TapText(Clone)"));
+		Vector3 p = GameObject.Find("TX_Text/TapText(Clone)").transform.position;	// where the boss was tapped, floating up
+		Assert.Equal(c.x + 100, p.x, 0.5f);
+		Assert.InRange(p.y, c.y - 50, c.y - 45);
 		YouXi.Wait(1.1f);
 		Assert.False(YouXi.Shown("TX_Text/TapText(Clone)"));
 	}

@@ -65,6 +65,7 @@ public class PanelTests {
 		YouXi.Wait(29.5f);
 		Assert.True(YouXi.Shown("Buff01") && YouXi.Shown("Buff04"));
 		Assert.Equal(2, YouXi.GM.TapDamageBeiShu);
+		YouXi.Hero(1).BossHitHero(1000);	// dead, out of the boss's list, when buff 02 ends
 
 		YouXi.Wait(1f);
 		for (int b = 1; b <= 4; b++) Assert.False(YouXi.Shown("Buff0" + b));

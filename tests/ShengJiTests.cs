@@ -45,7 +45,7 @@ public class ShengJiTests {
 		Assert.Equal("招募", YouXi.Text("UP_Hero02/Button/Text"));
 		YouXi.Click("UP_Hero03/Button");
 		Assert.True(YouXi.Shown("TiShi_01"));
-		Assert.Equal("通过第3关后解锁", YouXi.Text("TiShi_01/Text"));
+		Assert.Equal("第3关解锁", YouXi.Text("TiShi_01/Text"));
 		Assert.Equal(250, YouXi.GM.EXP);
 		Assert.False(YouXi.Shown("Hero03"));
 
@@ -71,5 +71,12 @@ public class ShengJiTests {
 		Assert.Equal("龙息不足", YouXi.Text("TiShi_01/Text"));
 		Assert.Equal(50, YouXi.GM.EXP);
 		Assert.Equal(2, YouXi.GM.Hero01Level);
+
+		// stage 3 won: the reopened panel offers the archer
+		YouXi.Click("ShengJi_Panel/Button_GuanBi");
+		YouXi.Boss.bossHP = 1;
+		YouXi.Click("Demons_Image");
+		YouXi.Click("Button_ShengJi");
+		Assert.Equal("招募", YouXi.Text("UP_Hero03/Button/Text"));
 	}
 }
