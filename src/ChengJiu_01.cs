@@ -118,7 +118,7 @@ public class ChengJiu_01 : MonoBehaviour
                 xingXingImage03.sprite = xingXingSprite[0];
                 jiangLi = 100;
                 jiangLiText.text = jiangLi.ToString();
-                dangQian = gameManager.TapCiShu - zongMuBiao02;
+                dangQian = gameManager.TapCiShu - zongMuBiao01 - zongMuBiao02;
                 zongMuBiao = zongMuBiao03;
                 jinDuText.text = dangQian + "/" + zongMuBiao;
                 jinDuTiao.fillAmount = (float)dangQian / zongMuBiao;
@@ -138,7 +138,7 @@ public class ChengJiu_01 : MonoBehaviour
                 xingXingImage02.sprite = xingXingSprite[1];
                 xingXingImage03.sprite = xingXingSprite[1];
                 jiangLi = 100;
-                dangQian = gameManager.TapCiShu - zongMuBiao02;
+                dangQian = gameManager.TapCiShu - zongMuBiao01 - zongMuBiao02;
                 jinDuText.text = dangQian + "/" + zongMuBiao03;
                 jinDuTiao.fillAmount = (float)dangQian / zongMuBiao03;
                 buttonImage.sprite = buttonSprite[2];

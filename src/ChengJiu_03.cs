@@ -123,7 +123,7 @@ public class ChengJiu_03 : MonoBehaviour
                 xingXingImage03.sprite = xingXingSprite[0];
                 jiangLi = jiangLi03;
                 jiangLiText.text = jiangLi.ToString();
-                dangQian = renWuManager.RenWuShuLiang - zongMuBiao02;
+                dangQian = renWuManager.RenWuShuLiang - zongMuBiao01 - zongMuBiao02;
                 zongMuBiao = zongMuBiao03;
                 jinDuText.text = dangQian + "/" + zongMuBiao;
                 jinDuTiao.fillAmount = (float)dangQian / zongMuBiao;
@@ -143,7 +143,7 @@ public class ChengJiu_03 : MonoBehaviour
                 xingXingImage02.sprite = xingXingSprite[1];
                 xingXingImage03.sprite = xingXingSprite[1];
                 jiangLi = jiangLi03;
-                dangQian = renWuManager.RenWuShuLiang - zongMuBiao02;
+                dangQian = renWuManager.RenWuShuLiang - zongMuBiao01 - zongMuBiao02;
                 jinDuText.text = dangQian + "/" + zongMuBiao03;
                 jinDuTiao.fillAmount = (float)dangQian / zongMuBiao03;
                 buttonImage.sprite = buttonSprite[2];

@@ -117,7 +117,7 @@ public class ChengJiu_04 : MonoBehaviour {
                 xingXingImage03.sprite = xingXingSprite[0];
                 jiangLi = jiangLi03;
                 jiangLiText.text = jiangLi.ToString();
-                dangQian = gameManager.Level-1 - zongMuBiao02;
+                dangQian = gameManager.Level-1 - zongMuBiao01 - zongMuBiao02;
                 zongMuBiao = zongMuBiao03;
                 jinDuText.text = dangQian + "/" + zongMuBiao;
                 jinDuTiao.fillAmount = (float)dangQian / zongMuBiao;
@@ -137,7 +137,7 @@ public class ChengJiu_04 : MonoBehaviour {
                 xingXingImage02.sprite = xingXingSprite[1];
                 xingXingImage03.sprite = xingXingSprite[1];
                 jiangLi = jiangLi03;
-                dangQian = gameManager.Level-1 - zongMuBiao02;
+                dangQian = gameManager.Level-1 - zongMuBiao01 - zongMuBiao02;
                 jinDuText.text = dangQian + "/" + zongMuBiao03;
                 jinDuTiao.fillAmount = (float)dangQian / zongMuBiao03;
                 buttonImage.sprite = buttonSprite[2];

@@ -90,9 +90,10 @@ public class FuZhuangAnNiu : MonoBehaviour {
                 jiaGeGO.SetActive(false);
                 if (isZhuangBei) {
                 } else {
-                    // Every slot adds listeners to the same shared equip button. This check, made
-                    // at click time, lets only the slot whose bianHaoID equals xuanZeID act, and
-                    // only if its hero is unlocked.
+                    // Clicking an owned slot swaps the shared equip button's listener for its own.
+                    // This check, made at click time, lets it act only while its bianHaoID equals
+                    // xuanZeID, and only if its hero is unlocked.
+                    zhuangBeiButton.onClick.RemoveAllListeners();
                     zhuangBeiButton.onClick.AddListener(() => {
                         if (fuZhuangManager.xuanZeID == bianHaoID&&isJieSuo) {
                             ZhuangBei();

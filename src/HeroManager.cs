@@ -388,11 +388,11 @@ public class HeroManager : MonoBehaviour {
 
 		myButton = this.gameObject.GetComponent<Button> ();
 
-		FindGameObject (Canvas_GO, "Canvas");
+		FindGameObject (ref Canvas_GO, "Canvas");
 		
-		FindGameObject (demons, "Demons");
+		FindGameObject (ref demons, "Demons");
 			
-		FindGameObject (jiNengButton01_GO, "JiNeng_Button01");
+		FindGameObject (ref jiNengButton01_GO, "JiNeng_Button01");
 
 		this.jiNengButton01_GO.SetActive (false);
 		
@@ -438,7 +438,7 @@ public class HeroManager : MonoBehaviour {
 		}
 	}
 
-	private void FindGameObject(GameObject gameObject,string name){
+	private void FindGameObject(ref GameObject gameObject,string name){
 		if (gameObject == null) {
 			gameObject = GameObject.Find(name);
 		}
@@ -928,7 +928,7 @@ public class HeroManager : MonoBehaviour {
 		MusicManager.instance.PlaySingle_Hit_03 (hitSound);
 
 		demonsManager.bossHP -= heroDamage * fuZhuangJiaCheng;
-		this.gameManager.AddEXP(heroDamage);
+		this.gameManager.AddEXP(heroDamage * fuZhuangJiaCheng);
 		
 		Vector3 teXiaoPos = GameObject.Find("Demons_Image").GetComponent<RectTransform>().localPosition;
 		teXiaoPos.y += Random.Range(-100,100);
@@ -944,7 +944,7 @@ public class HeroManager : MonoBehaviour {
 		
 		this.FuJi = Instantiate(Hero01HitText_GO) as GameObject;
 		Damage_Text _damageText = FuJi.GetComponent<Damage_Text> ();
-		_damageText.demage = heroDamage;
+		_damageText.demage = heroDamage * fuZhuangJiaCheng;
 		this.FuJi.transform.SetParent (GameObject.Find ("TX_Text").transform, false);	
 		this.FuJi.GetComponent<RectTransform> ().localPosition = TextPos;
 		
@@ -1208,16 +1208,20 @@ public class HeroManager : MonoBehaviour {
 		if (heroIsZhongDu_Bool) {
 			
 			Buf_JieShu(1);
-		} else if (heroIsSleep_Bool) {
+		}
+		if (heroIsSleep_Bool) {
 			Buf_JieShu(2);
 			
-		} else if (heroIsHunLuan_Bool) {
+		}
+		if (heroIsHunLuan_Bool) {
 			
 			Buf_JieShu(3);
-		} else if (heroIsBingDong_Bool) {
+		}
+		if (heroIsBingDong_Bool) {
 			
 			Buf_JieShu(4);
-		} else if (heroIsTunShi_Bool) {
+		}
+		if (heroIsTunShi_Bool) {
 			
 			Buf_JieShu(5);
 		}

@@ -29,6 +29,6 @@ public class UIPolygon : Image
 	
 	public override bool IsRaycastLocationValid(Vector2 screenPoint, Camera eventCamera)
 	{
-		return polygon.OverlapPoint(eventCamera.ScreenToWorldPoint(screenPoint));
+		return polygon.OverlapPoint(eventCamera != null ? eventCamera.ScreenToWorldPoint(screenPoint) : (Vector3)screenPoint);
 	}
 }

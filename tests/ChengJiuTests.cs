@@ -52,6 +52,7 @@ public class ChengJiuTests {
 		YouXi.Click(R + "Button");
 		Assert.Equal(7, YouXi.GM.BaoShi);
 		Assert.Equal("【当红勇者】", YouXi.Text(R + "Name_Text"));
+		Assert.Equal("10/10", YouXi.Text(R + "JinDu/JinDuText"));	// 16 less the first two targets
 		Assert.Equal("领取", YouXi.Text(R + "Button/Text"));
 		YouXi.Click(R + "Button");
 		Assert.Equal(17, YouXi.GM.BaoShi);
@@ -86,5 +87,18 @@ public class ChengJiuTests {
 		YouXi.Click("ChengJiu_05_Hero02/Button");
 		Assert.Equal(2, YouXi.GM.BaoShi);
 		Assert.False(PlayerPrefs.HasKey("HeroCJ02_Key"), "the locked hero's achievement moved to tier " + PlayerPrefs.GetInt("HeroCJ02_Key"));
+
+		// the third tiers count on from both earlier targets
+		Host.Reset();
+		PlayerPrefs.SetString("TapCiShu_Key", "1100");
+		PlayerPrefs.SetInt("BoFangCiShu_Key", 6);
+		PlayerPrefs.SetInt("RenWuCiShu_Key", 6);
+		foreach (string n in new[] { "01", "02", "03" }) PlayerPrefs.SetInt("CJ" + n + "_Level_Key", 3);
+		YouXi.KaiShi();
+		YouXi.Click("Button_ChengJiu");
+		YouXi.Wait(0.1f);
+		Assert.Equal("0/10000", YouXi.Text("ChengJiu_01/JinDu/JinDuText"));
+		Assert.Equal("0/20", YouXi.Text("ChengJiu_02/JinDu/JinDuText"));
+		Assert.Equal("0/20", YouXi.Text("ChengJiu_03/JinDu/JinDuText"));
 	}
 }

@@ -145,7 +145,11 @@ public class HeroTests {
 	public void DeadHero_RevivesByItselfAfterItsTime() {
 		YouXi.LaoWanJia();
 		HeroManager hero = YouXi.Hero(1);
+		hero.Buf_KaiShi(1, 2, 1);
+		hero.Buf_KaiShi(1, 2, 2);
 		hero.BossHitHero(1000);
+		Assert.False(hero.heroIsZhongDu_Bool);	// death ends every debuff
+		Assert.False(hero.heroIsSleep_Bool);
 		YouXi.Wait(29f);
 		Assert.True(hero.heroIsDead_Bool);
 		YouXi.Wait(1.1f);
