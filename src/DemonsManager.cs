@@ -125,7 +125,7 @@ public class DemonsManager : MonoBehaviour {
 		long damage = GameManager.instance.TapDamage * GameManager.instance.TapDamageBeiShu;
 		bossHP -= damage;
 		GameManager.instance.AddEXP (damage);
-		GameManager.instance.AddTopCiShu ();
+		GameManager.instance.AddTapCiShu ();
 		MusicManager.instance.RandomizeSfx_01 (tapSound);
 
 		FuJi = Instantiate (TapText_GO) as GameObject;

@@ -1186,7 +1186,7 @@ public class GameManager : MonoBehaviour
         }
     }
 
-    public void AddTopCiShu()
+    public void AddTapCiShu()
     {
         
         //任务：总击点击次数
