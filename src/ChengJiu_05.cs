@@ -306,7 +306,7 @@ public class ChengJiu_05 : MonoBehaviour
 
                     jinDuText.text = dangQian + "/" + zongMuBiao;
 
-                    jinDuTiao.fillAmount = ((float)dangQian) / ((float)zongMuBiao);
+                    jinDuTiao.fillAmount = (float)dangQian / zongMuBiao;
 
 
 
@@ -358,7 +358,7 @@ public class ChengJiu_05 : MonoBehaviour
 
                     jinDuText.text = dangQian + "/" + zongMuBiao;
 
-                    jinDuTiao.fillAmount = ((float)dangQian) / ((float)zongMuBiao);
+                    jinDuTiao.fillAmount = (float)dangQian / zongMuBiao;
 
 
 
@@ -410,7 +410,7 @@ public class ChengJiu_05 : MonoBehaviour
 
                     jinDuText.text = dangQian + "/" + zongMuBiao;
 
-                    jinDuTiao.fillAmount = ((float)dangQian) / ((float)zongMuBiao);
+                    jinDuTiao.fillAmount = (float)dangQian / zongMuBiao;
 
 
 
@@ -462,7 +462,7 @@ public class ChengJiu_05 : MonoBehaviour
 
                     jinDuText.text = dangQian + "/" + zongMuBiao03;
 
-                    jinDuTiao.fillAmount = ((float)dangQian) / ((float)zongMuBiao03);
+                    jinDuTiao.fillAmount = (float)dangQian / zongMuBiao03;
 
 
 

@@ -88,7 +88,7 @@ public class DemonsManager : MonoBehaviour {
 	}
 
 	private void SetXueTiao () {
-		xueTiao_Image.fillAmount = (float)bossHP / (float)bossHPMax;
+		xueTiao_Image.fillAmount = (float)bossHP / bossHPMax;
 		HPText.text = bossHP + "/" + bossHPMax;
 	}
 

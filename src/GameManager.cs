@@ -350,14 +350,14 @@ public class GameManager : MonoBehaviour
             long a;
             if (ts.Days > 0)
             {
-                a = Convert.ToInt64(24 * 60 * level * 100);
+                a = 24 * 60 * level * 100;
                 MusicManager.instance.RandomizeSfx_PlayerHit(playerSound_DuiBai);
                 GameGUI.instance.LiXianDuiBai(2);
 
             }
             else {
 
-                a = Convert.ToInt64((ts.Hours * 60 + ts.Minutes) * level * 100);
+                a = (ts.Hours * 60 + ts.Minutes) * level * 100;
                 MusicManager.instance.RandomizeSfx_PlayerHit(playerSound_DuiBai);
                 GameGUI.instance.LiXianDuiBai(1);
             }
@@ -1588,8 +1588,7 @@ public class GameManager : MonoBehaviour
 
     public long ZhuanHuan(string a)
     {
-        long b = Convert.ToInt64(a);
-        return b;
+        return Convert.ToInt64(a);
     }
 
 

@@ -431,7 +431,6 @@ public class HeroManager : MonoBehaviour {
 		if (image.fillAmount >= 0.8) {
 			image.color = Color.green;
 		} else if (image.fillAmount > 0.3 && image.fillAmount < 0.8) {
-			Color oldColor = image.color;
 			image.color = new Color (1.0f, 0.5f, 0.0f, 1.0f);
 		} else if (image.fillAmount <= 0.3) {
 			image.color = Color.red;
@@ -821,12 +820,12 @@ public class HeroManager : MonoBehaviour {
 		
 		} else {
 			
-			float a = ((float)hero01.heroHP) / ((float)hero01.heroHPMax);
-			float b = ((float)hero02.heroHP) / ((float)hero02.heroHPMax);
-			float c = ((float)hero03.heroHP) / ((float)hero03.heroHPMax);
-			float d = ((float)hero04.heroHP) / ((float)hero04.heroHPMax);
-			float e = ((float)hero05.heroHP) / ((float)hero05.heroHPMax);
-			float f = ((float)hero06.heroHP) / ((float)hero06.heroHPMax);
+			float a = (float)hero01.heroHP / hero01.heroHPMax;
+			float b = (float)hero02.heroHP / hero02.heroHPMax;
+			float c = (float)hero03.heroHP / hero03.heroHPMax;
+			float d = (float)hero04.heroHP / hero04.heroHPMax;
+			float e = (float)hero05.heroHP / hero05.heroHPMax;
+			float f = (float)hero06.heroHP / hero06.heroHPMax;
 			
 			float[] heroHPs = new float[]{a,b,c,d,e,f};
 			

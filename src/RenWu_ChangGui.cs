@@ -94,8 +94,8 @@ public class RenWu_ChangGui : MonoBehaviour
 		
 		jinDuText.text = dangQian + "/" + zongMuBiao;
 		
-		// The float casts keep the fraction from truncating; 350 taps fills 0.35 of the bar.
-		jinDuTiao.fillAmount = (float)dangQian /  (float)zongMuBiao;
+		// The float cast keeps the fraction from truncating; 350 taps fills 0.35 of the bar.
+		jinDuTiao.fillAmount = (float)dangQian / zongMuBiao;
 		
 		buttonImage.sprite = buttonSprite [0];
 		buttonText.text = "未达成";

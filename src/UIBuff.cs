@@ -114,8 +114,6 @@ public class UIBuff : MonoBehaviour {
 		}
 	}
 	private void SetText(){
-		float a = buffCD - i;
-		int b = (int)a;
-		text.text = b.ToString() + "秒";
+		text.text = ((int)(buffCD - i)).ToString() + "秒";
 	}
 }
