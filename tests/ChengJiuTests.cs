@@ -1,4 +1,4 @@
-// Job 12: achievements (ChengJiu_01..05): progress, claiming gems, three tiers, finished.
+// Achievements (ChengJiu_01..05): progress, claiming gems, three tiers, finished.
 using System;
 using UnityEngine;
 using UnityEngine.UI;

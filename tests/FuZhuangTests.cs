@@ -1,4 +1,4 @@
-// Job 11: the costume shop (FuZhuang_Panel), paid with gems.
+// The costume shop (FuZhuang_Panel), paid with gems.
 using UnityEngine;
 using Xunit;
 

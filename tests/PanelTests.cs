@@ -1,4 +1,4 @@
-// Jobs 14 to 18: encyclopedia, buffs, settings, store start-up, Game Center reports.
+// Encyclopedia, buffs, settings, store start-up, Game Center reports.
 using System.Globalization;
 using SA.IOSNative.StoreKit;
 using UnityEngine;

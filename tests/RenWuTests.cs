@@ -1,4 +1,4 @@
-// Job 13: missions: the timed emergency mission (RenWu) and the 1000-tap gem task (RenWu_ChangGui).
+// Missions: the timed emergency mission (RenWu) and the 1000-tap gem task (RenWu_ChangGui).
 using System;
 using UnityEngine;
 using Xunit;

@@ -1,4 +1,4 @@
-// Job 8: upgrades with EXP (龙息) in ShengJi_Panel.
+// Upgrades with EXP (龙息) in ShengJi_Panel.
 using UnityEngine;
 using Xunit;
 
